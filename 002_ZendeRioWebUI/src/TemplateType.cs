@@ -1,0 +1,4 @@
+namespace ZendeRio.Web.UI
+{
+
+}
