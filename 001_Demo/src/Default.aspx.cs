@@ -28,6 +28,13 @@ namespace Demo
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            // Mono's page compiler fails on <Templates> markup (CS0841), so the templates are set here.
+            custPageSizer.Templates = new PageSizeTemplates
+            {
+                PageTemplate = LoadTemplate("~/PageTemplate.ascx"),
+                ActivePageTemplate = LoadTemplate("~/ActivePageTemplate.ascx")
+            };
+
             // The initial size is applied only on the first request so that a size chosen by the
             // user and restored from view state on postback is not reset to 20.
             if (!IsPostBack)

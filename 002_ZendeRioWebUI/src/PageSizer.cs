@@ -32,7 +32,7 @@ namespace ZendeRio.Web.UI
 
         private PageSizeChangedEventHandler _onPageSizeChanged;
 
-        public event PageSizeChangedEventHandler PageSizeChaged
+        public event PageSizeChangedEventHandler PageSizeChanged
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
             add { _onPageSizeChanged += value; }

@@ -1,0 +1,2 @@
+<%@ Control Language="C#" %>
+<b><%# ((ZendeRio.Web.UI.PageSizeItem)Parent).PageSize %></b>
