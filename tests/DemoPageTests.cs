@@ -14,6 +14,8 @@ namespace ZendeRio.Web.UI.Tests
         private const string CustTarget = "ctl00$b$custPageSizer";
         private static readonly string Url = Environment.GetEnvironmentVariable("DEMO_URL") ?? "http://127.0.0.1:8080/";
 
+        private const string DdlField = "ctl00$b$ddlPageSizerPageNumbers";
+
         private static string Post(string page, string target, string argument, string field = null, string value = null)
         {
             var form = new NameValueCollection();
@@ -71,6 +73,23 @@ namespace ZendeRio.Web.UI.Tests
             Assert.Equal("ControlID: custPageSizer, PageSize: 70", Message(page));
             Assert.Contains("<b>70</b>", page);
             Assert.Contains(Link(40), page);
+        }
+
+        [Fact]
+        public void ChoosingASizeInTheDropDownSetsItAndReportsTheChange()
+        {
+            string selected30 = "<option selected=\"selected\" value=\"30\">30</option>";
+            string page = Post(Get(), DdlField, "", DdlField, "30");
+            Assert.Equal("ControlID: ddlPageSizer, PageSize: 30", Message(page));
+            Assert.Contains(selected30, page);
+
+            page = Post(page, CustTarget, "40", DdlField, "30");
+            Assert.Contains(selected30, page);
+
+            // Posting the same value again is no change and raises nothing: the message stays the last one.
+            page = Post(page, DdlField, "", DdlField, "30");
+            Assert.Equal("ControlID: custPageSizer, PageSize: 40", Message(page));
+            Assert.Contains(selected30, page);
         }
     }
 }

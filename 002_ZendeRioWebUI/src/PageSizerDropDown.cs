@@ -23,6 +23,8 @@ namespace ZendeRio.Web.UI
                 if (_ddlPageNumbers == null)
                 {
                     _ddlPageNumbers = new DropDownList();
+                    // A fixed ID, so the posted value finds the list again on the next request.
+                    _ddlPageNumbers.ID = ID + "PageNumbers";
                     _ddlPageNumbers.AutoPostBack = true;
                     // Changing the size skips page validation.
                     _ddlPageNumbers.CausesValidation = false;
@@ -43,6 +45,14 @@ namespace ZendeRio.Web.UI
             Controls.Add(PageNumbers);
 
             base.OnInit(e);
+        }
+
+        protected override void OnPreRender(EventArgs e)
+        {
+            // The items are built before view state is saved, so the next postback can match them.
+            DataBind();
+
+            base.OnPreRender(e);
         }
 
         protected override void CreateItemTemplate(int pageSize, TemplateType type)
