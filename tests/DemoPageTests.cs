@@ -12,9 +12,8 @@ namespace ZendeRio.Web.UI.Tests
     public class DemoPageTests
     {
         private const string CustTarget = "ctl00$b$custPageSizer";
-        private static readonly string Url = Environment.GetEnvironmentVariable("DEMO_URL") ?? "http://127.0.0.1:8080/";
-
         private const string DdlField = "ctl00$b$ddlPageSizerPageNumbers";
+        private static readonly string Url = Environment.GetEnvironmentVariable("DEMO_URL") ?? "http://127.0.0.1:8080/";
 
         private static string Post(string page, string target, string argument, string field = null, string value = null)
         {
