@@ -87,7 +87,7 @@ namespace ZendeRio.Web.UI.Tests
         [Fact]
         public void ForcePageSizeListsItsEntriesInOrder()
         {
-            Assert.Equal("H0 P5 S5 A15 S15 P25 F25", Sizes(new RecordingPageSizer { ForcePageSize = "5,,15,25", PageSize = 15 }));
+            Assert.Equal("H5 P5 S5 A15 S15 P25 F25", Sizes(new RecordingPageSizer { ForcePageSize = "5,,15,25", PageSize = 15 }));
         }
 
         [Fact]
@@ -124,6 +124,16 @@ namespace ZendeRio.Web.UI.Tests
             PageSizer alone = OnPage(null);
             alone.RaisePostBackEvent("50");
             Assert.Equal(50, alone.PageSize);
+        }
+
+        [Fact]
+        public void ToolboxMarkupNamesTheControlClass()
+        {
+            foreach (var type in new[] { typeof(PageSizer), typeof(PageSizerDropDown) })
+            {
+                var data = ((ToolboxDataAttribute)Attribute.GetCustomAttribute(type, typeof(ToolboxDataAttribute))).Data;
+                Assert.Equal("<zr:" + type.Name + " runat=server></zr:" + type.Name + ">", string.Format(data, "zr"));
+            }
         }
     }
 }

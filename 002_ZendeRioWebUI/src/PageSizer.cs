@@ -16,7 +16,7 @@ using System.Runtime.CompilerServices;
 
 namespace ZendeRio.Web.UI
 {
-    [ToolboxData("<{0}:PageSize runat=server></{0}:PageSize>")]
+    [ToolboxData("<{0}:PageSizer runat=server></{0}:PageSizer>")]
     [AspNetHostingPermission(SecurityAction.LinkDemand, Level = AspNetHostingPermissionLevel.Minimal)]
     [AspNetHostingPermission(SecurityAction.InheritanceDemand, Level = AspNetHostingPermissionLevel.Minimal)]
     [ParseChildren(true)]
@@ -177,7 +177,7 @@ namespace ZendeRio.Web.UI
                 foreach (var page in pages)
                 {
                     if (valPageSize == 0)
-                        CreateItemTemplateIntrnal(valPageSize, TemplateType.HeaderTemplate);
+                        CreateItemTemplateIntrnal(int.Parse(page), TemplateType.HeaderTemplate);
                     else
                         CreateItemTemplateIntrnal(valPageSize, TemplateType.SeparatorTemplate);
 
