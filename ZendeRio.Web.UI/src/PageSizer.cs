@@ -69,8 +69,8 @@ namespace ZendeRio.Web.UI
             // request survives postback.
             get 
             {
-                Object e = ViewState["_rowsCount"];
-                return (e != null) ? (int)e : _rowsCount;
+                Object rowsCount = ViewState["_rowsCount"];
+                return (rowsCount != null) ? (int)rowsCount : _rowsCount;
             }
             set 
             {
@@ -153,22 +153,22 @@ namespace ZendeRio.Web.UI
             base.DataBind();
 
             ClearPages();
-            int valPageSize = 0;
+            int lastPageSize = 0;
 
 
             // With RowsCount 75 this yields 10, 20, 40. A separator comes before every size except
             // the first.
             if (RowsCount > 0)
             {
-                foreach (int currPageSize in Utils.PageSize(10, RowsCount))
+                foreach (int currPageSize in Utils.PageSizes(10, RowsCount))
                 {
-                    if (valPageSize == 0)
-                        CreateItemTemplateIntrnal(currPageSize, TemplateType.HeaderTemplate);
+                    if (lastPageSize == 0)
+                        CreateItemTemplateInternal(currPageSize, TemplateType.HeaderTemplate);
                     else
-                        CreateItemTemplateIntrnal(valPageSize, TemplateType.SeparatorTemplate);
+                        CreateItemTemplateInternal(lastPageSize, TemplateType.SeparatorTemplate);
 
-                    valPageSize = currPageSize;
-                    CreateItemTemplateIntrnal(currPageSize, TemplateType.PageTemplate);
+                    lastPageSize = currPageSize;
+                    CreateItemTemplateInternal(currPageSize, TemplateType.PageTemplate);
                 }
             }
             else if (!String.IsNullOrEmpty(ForcePageSize))
@@ -176,13 +176,13 @@ namespace ZendeRio.Web.UI
                 String[] pages = ForcePageSize.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                 foreach (var page in pages)
                 {
-                    if (valPageSize == 0)
-                        CreateItemTemplateIntrnal(int.Parse(page), TemplateType.HeaderTemplate);
+                    if (lastPageSize == 0)
+                        CreateItemTemplateInternal(int.Parse(page), TemplateType.HeaderTemplate);
                     else
-                        CreateItemTemplateIntrnal(valPageSize, TemplateType.SeparatorTemplate);
+                        CreateItemTemplateInternal(lastPageSize, TemplateType.SeparatorTemplate);
 
-                    valPageSize = int.Parse(page);
-                    CreateItemTemplateIntrnal(valPageSize, TemplateType.PageTemplate);
+                    lastPageSize = int.Parse(page);
+                    CreateItemTemplateInternal(lastPageSize, TemplateType.PageTemplate);
                 }
             }
             else
@@ -192,18 +192,18 @@ namespace ZendeRio.Web.UI
                 for (int currPageSize = 10; currPageSize <= MaxPageSize; currPageSize += 10)
                 {
                     if (currPageSize == 10)
-                        CreateItemTemplateIntrnal(currPageSize, TemplateType.HeaderTemplate);
+                        CreateItemTemplateInternal(currPageSize, TemplateType.HeaderTemplate);
 
-                    valPageSize = currPageSize;
-                    CreateItemTemplateIntrnal(currPageSize, TemplateType.PageTemplate);
+                    lastPageSize = currPageSize;
+                    CreateItemTemplateInternal(currPageSize, TemplateType.PageTemplate);
 
                     if (currPageSize + 10 <= MaxPageSize)
-                        CreateItemTemplateIntrnal(currPageSize, TemplateType.SeparatorTemplate);
+                        CreateItemTemplateInternal(currPageSize, TemplateType.SeparatorTemplate);
                 }
             }
 
             // The footer receives the last size created, or 0 if none was created.
-            CreateItemTemplateIntrnal(valPageSize, TemplateType.FooterTemplate);
+            CreateItemTemplateInternal(lastPageSize, TemplateType.FooterTemplate);
             // Binds the freshly instantiated templates so their Container expressions are
             // evaluated.
             base.DataBind();
@@ -212,7 +212,7 @@ namespace ZendeRio.Web.UI
         /// <summary>
         /// Turns a plain page entry into ActivePageTemplate when it matches the current PageSize.
         /// </summary>
-        private void CreateItemTemplateIntrnal(int pageSize, TemplateType type)
+        private void CreateItemTemplateInternal(int pageSize, TemplateType type)
         {
             switch (type)
             {
@@ -231,9 +231,9 @@ namespace ZendeRio.Web.UI
         /// </summary>        
         protected virtual void CreateItemTemplate(int pageSize, TemplateType type)
         {
-            PageSizeItem Item = new PageSizeItem(this, type, pageSize);
-            if (this.InitializeItem(Item))
-                this.AddPageSizeControl(Item);
+            PageSizeItem item = new PageSizeItem(this, type, pageSize);
+            if (this.InitializeItem(item))
+                this.AddPageSizeControl(item);
         }
 
         /// <summary>

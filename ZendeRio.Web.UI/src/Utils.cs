@@ -11,12 +11,12 @@ namespace ZendeRio.Web.UI
 		/// Yields sizes doubling from minPageSize while they stay below rowsCount. For example, 10
 		/// and 75 give 10, 20, 40. If minPageSize is not below rowsCount, it yields only rowsCount.
 		/// </summary>
-		public static IEnumerable PageSize(int minPageSize, int rowsCount)
+		public static IEnumerable PageSizes(int minPageSize, int rowsCount)
 		{
 			if (minPageSize < rowsCount)
 			{
-				for (int prevPageSize = minPageSize; prevPageSize < rowsCount; prevPageSize += prevPageSize)
-					yield return prevPageSize;
+				for (int pageSize = minPageSize; pageSize < rowsCount; pageSize += pageSize)
+					yield return pageSize;
 			}
 			else
 				yield return rowsCount;
