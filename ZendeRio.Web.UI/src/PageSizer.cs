@@ -12,7 +12,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.ComponentModel;
 using System.Security.Permissions;
-using System.Runtime.CompilerServices;
 
 namespace ZendeRio.Web.UI
 {
@@ -30,15 +29,7 @@ namespace ZendeRio.Web.UI
         private int _maxPageSize = 100;
         private int _pageSize = 10;
 
-        private PageSizeChangedEventHandler _onPageSizeChanged;
-
-        public event PageSizeChangedEventHandler PageSizeChanged
-        {
-            [MethodImpl(MethodImplOptions.Synchronized)]
-            add { _onPageSizeChanged += value; }
-            [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { _onPageSizeChanged -= value; }
-        }
+        public event PageSizeChangedEventHandler PageSizeChanged;
 
         private PageSizeTemplates _templates;
 
@@ -308,8 +299,8 @@ namespace ZendeRio.Web.UI
         protected virtual void OnPageSizeChanged()
         {
             // No handler attached means nothing is raised. The new PageSize is still stored.
-            if (_onPageSizeChanged != null)
-                _onPageSizeChanged(this, EventArgs.Empty);
+            if (PageSizeChanged != null)
+                PageSizeChanged(this, EventArgs.Empty);
         }
         #endregion
     }
